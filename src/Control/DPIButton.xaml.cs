@@ -16,14 +16,15 @@ namespace G90EVO.Control
         /// the template before a conversion can run.
         /// </summary>
         TextBox txt;
-        public int[] DPIArray = new int[61];
+        public int[] DPIArray = DPIControl.DPIArray;
         public delegate void DPIValue(string LVDpi, string Index);
         public event DPIValue DPIValue_Event;
         public System.Windows.Threading.DispatcherTimer timer = new System.Windows.Threading.DispatcherTimer();
         public DPIButton()
         {
             InitializeComponent();
-
+            timer.Interval = TimeSpan.FromMilliseconds(1000);
+            timer.Tick += myEventHandler;
         }
 
         public static DependencyProperty selectedProperty = DependencyProperty.Register(
@@ -87,6 +88,8 @@ namespace G90EVO.Control
         private void txt_KeyDown(object sender, KeyEventArgs e)
         {
             txt = sender as TextBox;
+            // Each key restarts the one-second timer, so the value is converted once typing pauses.
+            timer.Stop(); timer.Start();
         }
 
         /// <summary>

@@ -14,14 +14,14 @@ namespace G90EVO.Control
 
         /// <summary>
         /// Each DPIValueN holds the slider step for level N as text, not the sensitivity itself;
-        /// 1600 is stored as "2".
+        /// 1600 is stored as "2". Setting one shows DPIArray of that step on level N's button.
         /// </summary>
         public string dPIValue6;
 
         public string DPIValue6
         {
             get { return dPIValue6; }
-            set { dPIValue6 = value; OnPropertyChanged("DPIValue6"); }
+            set { dPIValue6 = value; OnPropertyChanged("DPIValue6"); dPIButton6.LvValue = DPIArray[Convert.ToInt32(value)].ToString(); }
         }
 
         public string dPIValue5;
@@ -29,7 +29,7 @@ namespace G90EVO.Control
         public string DPIValue5
         {
             get { return dPIValue5; }
-            set { dPIValue5 = value; OnPropertyChanged("DPIValue5"); }
+            set { dPIValue5 = value; OnPropertyChanged("DPIValue5"); dPIButton5.LvValue = DPIArray[Convert.ToInt32(value)].ToString(); }
         }
 
         public string dPIValue4;
@@ -37,7 +37,7 @@ namespace G90EVO.Control
         public string DPIValue4
         {
             get { return dPIValue4; }
-            set { dPIValue4 = value; OnPropertyChanged("DPIValue4"); }
+            set { dPIValue4 = value; OnPropertyChanged("DPIValue4"); dPIButton4.LvValue = DPIArray[Convert.ToInt32(value)].ToString(); }
         }
 
         public string dPIValue3;
@@ -45,7 +45,7 @@ namespace G90EVO.Control
         public string DPIValue3
         {
             get { return dPIValue3; }
-            set { dPIValue3 = value; OnPropertyChanged("DPIValue3"); }
+            set { dPIValue3 = value; OnPropertyChanged("DPIValue3"); dPIButton3.LvValue = DPIArray[Convert.ToInt32(value)].ToString(); }
         }
 
         public string dPIValue2;
@@ -53,7 +53,7 @@ namespace G90EVO.Control
         public string DPIValue2
         {
             get { return dPIValue2; }
-            set { dPIValue2 = value; OnPropertyChanged("DPIValue2"); }
+            set { dPIValue2 = value; OnPropertyChanged("DPIValue2"); dPIButton2.LvValue = DPIArray[Convert.ToInt32(value)].ToString(); }
         }
 
         public string dPIValue1;
@@ -61,7 +61,7 @@ namespace G90EVO.Control
         public string DPIValue1
         {
             get { return dPIValue1; }
-            set { dPIValue1 = value; OnPropertyChanged("DPIValue1"); }
+            set { dPIValue1 = value; OnPropertyChanged("DPIValue1"); dPIButton1.LvValue = DPIArray[Convert.ToInt32(value)].ToString(); }
         }
 
 
@@ -88,31 +88,32 @@ namespace G90EVO.Control
 
         /// <summary>
         /// Index is the button's Tag, "0" to "5". The level's value is looked up in DPIArray; a
-        /// value not in the table gives -1, which the slider clamps to 0. Setting the slider also
-        /// fires slider1_ValueChanged, which writes to currentLv's value, not necessarily to this
-        /// level's. Values outside short range make Convert.ToInt16 throw.
+        /// value not in the table gives -1, which the slider clamps to 0. LvSwitch first makes the
+        /// typed level the checked, current one, so the slider1_ValueChanged that setting the
+        /// slider fires writes to this level.
         /// </summary>
         public void dPIButton1_DPIValue_Event(string DPI, string Index)
         {
+            LvSwitch(Convert.ToInt16(Index));
             switch (Convert.ToInt16(Index))
             {
                 case 0:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton1.LvValue)); DPIValue1 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton1.LvValue)); DPIValue1 = slider1.Value.ToString();
                     break;
                 case 1:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton2.LvValue)); dPIValue2 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton2.LvValue)); DPIValue2 = slider1.Value.ToString();
                     break;
                 case 2:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton3.LvValue)); dPIValue3 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton3.LvValue)); DPIValue3 = slider1.Value.ToString();
                     break;
                 case 3:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton4.LvValue)); DPIValue4 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton4.LvValue)); DPIValue4 = slider1.Value.ToString();
                     break;
                 case 4:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton5.LvValue)); DPIValue5 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton5.LvValue)); DPIValue5 = slider1.Value.ToString();
                     break;
                 case 5:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton6.LvValue)); DPIValue6 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton6.LvValue)); DPIValue6 = slider1.Value.ToString();
                     break;
             }
         }
@@ -147,9 +148,7 @@ namespace G90EVO.Control
             clearCheck();
             DPIButton dpiButton = sender as DPIButton;
             currentLv = Convert.ToInt16(dpiButton.Tag);
-            // Value/100 - 1 gives 3 for 400 and 15 for 1600; the slider clamps anything above its
-            // Maximum of 5.
-            slider1.Value = (Convert.ToInt32(dpiButton.LvValue) / 100 - 1);
+            slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dpiButton.LvValue));
             dpiButton.SetIck(true);
         }
         /// <summary>
@@ -165,32 +164,32 @@ namespace G90EVO.Control
             {
                 case 0:
                     currentLv = Convert.ToInt16(dPIButton1.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton1.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton1.LvValue));
                     dPIButton1.SetIck(true);
                     break;
                 case 1:
                     currentLv = Convert.ToInt16(dPIButton2.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton2.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton2.LvValue));
                     dPIButton2.SetIck(true);
                     break;
                 case 2:
                     currentLv = Convert.ToInt16(dPIButton3.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton3.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton3.LvValue));
                     dPIButton3.SetIck(true);
                     break;
                 case 3:
                     currentLv = Convert.ToInt16(dPIButton4.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton4.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton4.LvValue));
                     dPIButton4.SetIck(true);
                     break;
                 case 4:
                     currentLv = Convert.ToInt16(dPIButton5.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton5.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton5.LvValue));
                     dPIButton5.SetIck(true);
                     break;
                 case 5:
                     currentLv = Convert.ToInt16(dPIButton6.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton6.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton6.LvValue));
                     dPIButton6.SetIck(true);
                     break;
             }

@@ -24,7 +24,6 @@ namespace G90EVO.MainTab
         public DriverEntity MyDriverEntity = new DriverEntity();
         public DPISetting dpiFrom;
         public DPISettingA dpiFromA;
-        public DPISettingXY _DpifromXY;
         public RPSetting _RPSetting;
         public RollerSetting _Roller;
         public MouseJduSetting _Snap;
@@ -144,9 +143,10 @@ namespace G90EVO.MainTab
                     _RPSetting.ShowDialog();
                     break;
                 case AdvFuctionType.DPI:
-                    _DpifromXY = new G90EVO.子界面.DPISettingXY();
-                    _DpifromXY.Owner = Application.Current.MainWindow;
-                    _DpifromXY.ShowDialog();
+                    dpiFrom = new DPISetting();
+                    dpiFrom.Owner = Application.Current.MainWindow;
+                    dpiFrom.Bind();
+                    dpiFrom.ShowDialog();
                     break;
                 case AdvFuctionType.滚轮:
                     // The wheel and double-click dialogs share MyDriverEntity. On save,

@@ -21,7 +21,7 @@ namespace G90EVO.MainTab
         }
         private void imageButton1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            Process.Start("http://www.vendor.example/view/software.html");
+            Process.Start(new ProcessStartInfo("http://www.vendor.example/view/software.html") { UseShellExecute = true });
         }
         /// <summary>
         /// Marshals to the UI thread, so callers off that thread can use it. Invoke blocks the
@@ -54,7 +54,7 @@ namespace G90EVO.MainTab
             // An empty path means neither copy exists, and the click does nothing. Otherwise the
             // shell opens the PDF with its associated program.
             if (!string.IsNullOrEmpty(srcFile))
-                Process.Start(srcFile);
+                Process.Start(new ProcessStartInfo(srcFile) { UseShellExecute = true });
         }
 
         /// <summary>

@@ -111,7 +111,6 @@ namespace G90EVO.MainTab
         {
             if (MarcoNamesList.Count > 0)
             {
-                MyMacroNameList.DisplayMemberPath = "MacroName"; //宏命名
                 MyMacroNameList.SelectedValuePath = "MacroID"; //宏ID
                 var newst = MarcoNamesList.OrderBy(p => p.Number); //调用排序
                 MyMacroNameList.ItemsSource = newst; //赋值
@@ -333,9 +332,6 @@ namespace G90EVO.MainTab
 
             MarcoNamesList.Add(m); //存储创建宏值
 
-            MacroDelay.IsChecked = m.DelayType;
-
-            MyMacroNameList.DisplayMemberPath = "MacroName";
             MyMacroNameList.SelectedValuePath = "MacroID";
             // OrderBy yields a sequence without change notifications, so every change to
             // MarcoNamesList is followed by assigning ItemsSource again. Setting SelectedItem
@@ -372,9 +368,6 @@ namespace G90EVO.MainTab
 
 			SaveMacroToSQL(m, KBSQLManage.MacroManageType.MacroItemData);
 			 
-			MacroDelay.IsChecked = m.DelayType;
-
-			MyMacroNameList.DisplayMemberPath = "MacroName";
 			MyMacroNameList.SelectedValuePath = "MacroID";
 			var newst = MarcoNamesList.OrderBy(p => p.Number);
 			MyMacroNameList.ItemsSource = newst;
@@ -396,7 +389,6 @@ namespace G90EVO.MainTab
         {
             MarcoNamesList.Add(m); //存储创建宏值
             
-            MyMacroNameList.DisplayMemberPath = "MacroName";
             MyMacroNameList.SelectedValuePath = "MacroID";
             var newst = MarcoNamesList.OrderBy(p => p.Number);
             MyMacroNameList.ItemsSource = newst;
@@ -1052,7 +1044,7 @@ namespace G90EVO.MainTab
                 Macro NewMacro = MarcoNamesList.ToList().Find(var => var.MacroID == (MyMacroNameList.SelectedItem as Macro).MacroID); //找出数据库宏值
                 NewMacro.MacroItemData = new MacroDatas();  // 赋值实例
 
-                NewMacro.RepeateTime = 0xF2;
+                NewMacro.RepeateTime = Convert.ToInt32(textBoxRP.Text); //重复次数
                 
 
                 ObservableCollection<LayerItem> ItemList = new ObservableCollection<LayerItem>();
@@ -1062,8 +1054,9 @@ namespace G90EVO.MainTab
                 }
                 NewMacro.MacroItemData.MacroLayers = ItemList;//赋宏item实例
                 KBSQLManage.MacroManageType dbtype = KBSQLManage.MacroManageType.MacroNameData;
-                // A macro that was never stored is inserted and a stored one is updated. Only the
-                // update path calls SendKeyData, and it does so before the save.
+                // A macro that was never stored is inserted and a stored one is updated. The keys
+                // are sent after the save, since SendKeyData reads the bound macros' steps from
+                // the database.
                 if (NewMacro.IsNewMacro)
                 {
                     dbtype = KBSQLManage.MacroManageType.MacroItemData;
@@ -1071,10 +1064,10 @@ namespace G90EVO.MainTab
                 else
                 {
                     dbtype = KBSQLManage.MacroManageType.UpMacroItemData;
-                    SendingDataClass.SendKeyData();
                 }
 
                 SaveMacroToSQL(NewMacro, dbtype);
+                SendingDataClass.SendKeyData();
 
             }
         }
@@ -1276,16 +1269,17 @@ namespace G90EVO.MainTab
                         if (TempMacroName != null)
                         {
 
-                            // Bound key slots are collected as slot indexes, not names as on
-                            // delete. The event is raised before the name changes. A macro that
-                            // was never stored is renamed in memory only.
+                            // Bound buttons are collected as 1-based button numbers, as
+                            // KeyMain.ChangUsingMacroName takes them (not names as on delete).
+                            // The event is raised before the name changes. A macro that was never
+                            // stored is renamed in memory only.
                             ArrayList itemKey = new ArrayList();
                             //查找名字所在的键值
                             for (int i = 0; i < MainWindow.MainProfileEntity.MacroRelationByte.Length; i++)
                             {
                                 if (MainWindow.MainProfileEntity.MacroRelationByte[i] == TempMacroName.MacroID)
                                 {
-                                    itemKey.Add(i);
+                                    itemKey.Add(i + 1);
 
                                 }
                             }
@@ -1338,9 +1332,9 @@ namespace G90EVO.MainTab
             {
                 try
                 {
+                    // InputMacro adds the macro through InportMacro, which stores it and clears its new mark.
                     if (mw.Myxml.InputMacro(pathOpen.FileName, this))
                     {
-                        SaveMacroToSQL((MyMacroNameList.SelectedItem as Macro), KBSQLManage.MacroManageType.MacroItemData); //增加导入记录，修改标签状态，保存宏至数据库
                         ButtonEnabled();
                     }
                     else
@@ -1387,7 +1381,8 @@ namespace G90EVO.MainTab
         }
 
         /// <summary>
-        /// 宏名称输入框回车保存
+        /// 宏名称输入框回车保存. Not joined: the inline name box it closes (TempTxtEdit) is
+        /// replaced by the MacroNameEdit dialog, which saves on OK.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -1440,10 +1435,11 @@ namespace G90EVO.MainTab
                         // A successful send counts as stored: the selected macro loses its new
                         // mark and the working list is saved under it.
                         m.IsNewMacro = false;
-                        SQLManage.SaveMacroData(m, MacroLayers, SQLManage.SaveMacroType.MacroItemData, MainWindow.IsUsingProfileName);
+                        m.MacroItemData = new MacroDatas(MacroLayers);
+                        KBSQLManage.MacroDataMethod(m, KBSQLManage.MacroManageType.MacroItemData, MainWindow.IsUsingProfileID);
                         OutBuffClass.ShowMsg(MyXml.liCurrentLan[161]);//宏发送成功
                         break;
-                    case OutBuffClass.MsgType.NoMsg://在SQLManage.SaveMacroData不输出消息
+                    case OutBuffClass.MsgType.NoMsg://在KBSQLManage.MacroDataMethod不输出消息
                         Macro Name_m = null;
                         if (EnterUpdateName == true)
                         {
@@ -1455,19 +1451,20 @@ namespace G90EVO.MainTab
                             Name_m = MyMacroNameList.SelectedItem as Macro;
                         }
 
-                        SQLManage.SaveMacroData(Name_m, null, SQLManage.SaveMacroType.UpMacroNameData, MainWindow.IsUsingProfileName);
+                        KBSQLManage.MacroDataMethod(Name_m, KBSQLManage.MacroManageType.UpMacroNameData, MainWindow.IsUsingProfileID);
                         break;
                     case OutBuffClass.MsgType.CopyMsg:
                         Macro Oldm = MarcoNamesList.ToList().Find(var => var.MacroID == myOutBuff.MacroID);
                         Oldm.IsNewMacro = false;
-                        SQLManage.SaveMacroData(Oldm, Oldm.MacroItemData.MacroLayers, SQLManage.SaveMacroType.MacroItemData, MainWindow.IsUsingProfileName);
+                        KBSQLManage.MacroDataMethod(Oldm, KBSQLManage.MacroManageType.MacroItemData, MainWindow.IsUsingProfileID);
                         MacroNameFindItem(myOutBuff.MacroID);
                                                              //保存复制的宏值
                         break;
                     case OutBuffClass.MsgType.InputNoMsg://移除创建宏头，增加导入宏标志
                         Macro Innm = MyMacroNameList.SelectedItem as Macro;
                         Innm.IsNewMacro = false;
-                        SQLManage.SaveMacroData(Innm, MacroLayers, SQLManage.SaveMacroType.MacroItemData, MainWindow.IsUsingProfileName);
+                        Innm.MacroItemData = new MacroDatas(MacroLayers);
+                        KBSQLManage.MacroDataMethod(Innm, KBSQLManage.MacroManageType.MacroItemData, MainWindow.IsUsingProfileID);
                         break;
                 }
             }));
@@ -1740,6 +1737,7 @@ namespace G90EVO.MainTab
                 btnStop.StartButton = false;
                 btnClear.IsEnable = false;
                 Is_InsertMacro = true;
+                TempLayerItem = null;
 
                 comDelay.IsEnabled = false;
                 MyMacroNameList.IsEnabled = false;
@@ -1778,6 +1776,9 @@ namespace G90EVO.MainTab
                 if (e.AddedItems[0] is Macro m)
                 {
                     Debug.WriteLine("MacroID:" + m.MacroID);
+                    // 延时选项与重复次数跟随所选宏, also for a new macro with no stored steps
+                    MacroDelay.IsChecked = m.DelayType;
+                    this.textBoxRP.Text = m.RepeateTime.ToString();
                     // Items are read from the database by profile and MacroID, not from the
                     // in-memory macro object.
                     Macro SelectMacro = null;
@@ -1799,9 +1800,6 @@ namespace G90EVO.MainTab
                             else
                             {
                                 MyMacroDataList.ItemsSource = SelectMacro.MacroItemData.MacroLayers;
-                                // The repeat box is refreshed only when the macro has item data;
-                                // otherwise it keeps the value of the previous macro.
-                                this.textBoxRP.Text = SelectMacro.RepeateTime.ToString();
                             }
 
                             if (MyMacroDataList.Items.Count > 0)
@@ -1923,7 +1921,7 @@ namespace G90EVO.MainTab
             labRecord.Text = MyXml.liCurrentLan[80];
             labNo.Text = MyXml.liCurrentLan[81];
             labCmd.Text = MyXml.liCurrentLan[82];
-            labDelay.Text = MyXml.liCurrentLan[83];
+            labDelay.Text = MyXml.liCurrentLan[91];
 
 
             btnitemPoint.Text = MyXml.liCurrentLan[163];
@@ -1964,7 +1962,7 @@ namespace G90EVO.MainTab
             if (MyMacroNameList.Items.Count > 0)
                 if (MyMacroDataList.Items.Count <= Len)
                 {
-                    MacroStop(); // 相当于关闭宏键盘钩子
+                    btnStop_PreviewMouseLeftButtonUp(null, null); // 停止录制(关闭宏键盘钩子); a running recording ends as Stop ends it
                     MacroPointInsert pointInsert = new MacroPointInsert();
                     pointInsert.Owner = System.Windows.Application.Current.MainWindow.Owner;
                     if (pointInsert.ShowDialog() == true)
@@ -1972,7 +1970,8 @@ namespace G90EVO.MainTab
                         LayerItem item;
                         // The row is inserted after the current selection only in insert mode with
                         // a valid selection; otherwise it is appended. KeyValue and event type 10
-                        // are what the edit handler shows with coordinates.
+                        // are what the edit handler shows with coordinates. The row keeps the
+                        // dialog's delay, and the row before keeps its own.
                         if (Is_InsertMacro && MyMacroDataList.SelectedIndex >= 0 && MyMacroDataList.SelectedIndex < MyMacroDataList.Items.Count)//插入宏判断，确认下标大于0并且小于宏数量
                         {
 								InsertMacroIndex = MyMacroDataList.SelectedIndex;//不选择下标不能录制
@@ -1991,9 +1990,6 @@ namespace G90EVO.MainTab
 								Debug.WriteLine("插入:" + (InsertMacroIndex + 1));
 								MacroLength += 2;
 								CheckMacroFullAndStop();
-								// CompDelay may overwrite the Delay of the row before, measured
-								// since the last event.
-								CompDelay(item);
 								MyMacroDataList.SelectedIndex = InsertMacroIndex;
 								InsertMacroIndex++;
 								SortMacroLayers();
@@ -2015,7 +2011,6 @@ namespace G90EVO.MainTab
                             MacroLayers.Add(item);
                             MacroLength += 2;
                             CheckMacroFullAndStop();
-                            CompDelay(item);
                             MyMacroDataList.SelectedIndex = MacroLayers.Count - 1;
                         }
                         ItemBend();

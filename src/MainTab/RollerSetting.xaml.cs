@@ -58,7 +58,7 @@ namespace G90EVO.MainTab
         private void btnClose_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Marking the press handled stops it bubbling to Window_MouseLeftButtonDown, which
-            // would start DragMove. btnSave does the same.
+            // would start DragMove. btnSave does the same, and btnDefault through btnSave's handler.
             e.Handled = true;
         }
 

@@ -1,5 +1,4 @@
 using G90EVO.Cmd;
-using G90EVO.Resource;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -103,7 +102,7 @@ namespace G90EVO.子界面
             // spans 200–900 ms.
             int dClick = DoubleClick*70 + 200;
             myDriveren.DoubleClick = dClick;
-            G90EVO.Common.FileIO.SystemParametersInfo(32, dClick, 0, 0X0001 | 0X0002);
+            Common.FileIO.SystemParametersInfo(32, dClick, 0, 0X0001 | 0X0002);
 
         }
 

@@ -33,7 +33,7 @@ namespace G90EVO.子界面
             label1_Copy.Content = MyXml.liCurrentLan[99];
             btnOK.Text = MyXml.liCurrentLan[134];
             btnCancel.Text = MyXml.liCurrentLan[49];
-            label2.Content = MyXml.liCurrentLan[81];
+            label2.Content = MyXml.liCurrentLan[91];
         }
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
@@ -157,7 +157,7 @@ namespace G90EVO.子界面
 
         /// <summary>
         /// Handling the press keeps it from reaching the window's DragMove handler, which would
-        /// take the mouse and swallow the release.
+        /// take the mouse and swallow the release. Cancel's press is joined here too.
         /// </summary>
         private void btnOK_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {

@@ -18,6 +18,8 @@ namespace G90EVO.子界面
         public DPISetting()
         {
             InitializeComponent();
+            smallIconButton1.Text = MyXml.liCurrentLan[107];
+            btnSave.Text = MyXml.liCurrentLan[109];
         }
 
         /// <summary>

@@ -39,6 +39,7 @@ namespace G90EVO.子界面
             smallIconButton1.Text = MyXml.liCurrentLan[110];
 
             btnSave.Text = MyXml.liCurrentLan[109];
+            btnDefault.Text = MyXml.liCurrentLan[113];
            
 
         }
