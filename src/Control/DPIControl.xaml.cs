@@ -90,7 +90,7 @@ namespace G90EVO.Control
         /// Index is the button's Tag, "0" to "5". The level's value is looked up in DPIArray; a
         /// value not in the table gives -1, which the slider clamps to 0. LvSwitch first makes the
         /// typed level the checked, current one, so the slider1_ValueChanged that setting the
-        /// slider fires writes to this level.
+        /// slider fires writes to this level. Values outside short range make Convert.ToInt16 throw.
         /// </summary>
         public void dPIButton1_DPIValue_Event(string DPI, string Index)
         {
@@ -98,22 +98,22 @@ namespace G90EVO.Control
             switch (Convert.ToInt16(Index))
             {
                 case 0:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton1.LvValue)); DPIValue1 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton1.LvValue)); DPIValue1 = slider1.Value.ToString();
                     break;
                 case 1:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton2.LvValue)); DPIValue2 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton2.LvValue)); DPIValue2 = slider1.Value.ToString();
                     break;
                 case 2:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton3.LvValue)); DPIValue3 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton3.LvValue)); DPIValue3 = slider1.Value.ToString();
                     break;
                 case 3:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton4.LvValue)); DPIValue4 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton4.LvValue)); DPIValue4 = slider1.Value.ToString();
                     break;
                 case 4:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton5.LvValue)); DPIValue5 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton5.LvValue)); DPIValue5 = slider1.Value.ToString();
                     break;
                 case 5:
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton6.LvValue)); DPIValue6 = slider1.Value.ToString();
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton6.LvValue)); DPIValue6 = slider1.Value.ToString();
                     break;
             }
         }
@@ -148,7 +148,7 @@ namespace G90EVO.Control
             clearCheck();
             DPIButton dpiButton = sender as DPIButton;
             currentLv = Convert.ToInt16(dpiButton.Tag);
-            slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dpiButton.LvValue));
+            slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dpiButton.LvValue));
             dpiButton.SetIck(true);
         }
         /// <summary>
@@ -164,32 +164,32 @@ namespace G90EVO.Control
             {
                 case 0:
                     currentLv = Convert.ToInt16(dPIButton1.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton1.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton1.LvValue));
                     dPIButton1.SetIck(true);
                     break;
                 case 1:
                     currentLv = Convert.ToInt16(dPIButton2.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton2.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton2.LvValue));
                     dPIButton2.SetIck(true);
                     break;
                 case 2:
                     currentLv = Convert.ToInt16(dPIButton3.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton3.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton3.LvValue));
                     dPIButton3.SetIck(true);
                     break;
                 case 3:
                     currentLv = Convert.ToInt16(dPIButton4.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton4.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton4.LvValue));
                     dPIButton4.SetIck(true);
                     break;
                 case 4:
                     currentLv = Convert.ToInt16(dPIButton5.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton5.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton5.LvValue));
                     dPIButton5.SetIck(true);
                     break;
                 case 5:
                     currentLv = Convert.ToInt16(dPIButton6.Tag);
-                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt32(dPIButton6.LvValue));
+                    slider1.Value = Array.FindIndex(DPIArray, var => var == Convert.ToInt16(dPIButton6.LvValue));
                     dPIButton6.SetIck(true);
                     break;
             }

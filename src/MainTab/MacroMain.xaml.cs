@@ -1921,7 +1921,7 @@ namespace G90EVO.MainTab
             labRecord.Text = MyXml.liCurrentLan[80];
             labNo.Text = MyXml.liCurrentLan[81];
             labCmd.Text = MyXml.liCurrentLan[82];
-            labDelay.Text = MyXml.liCurrentLan[91];
+            labDelay.Text = MyXml.liCurrentLan[83];
 
 
             btnitemPoint.Text = MyXml.liCurrentLan[163];
@@ -1962,7 +1962,7 @@ namespace G90EVO.MainTab
             if (MyMacroNameList.Items.Count > 0)
                 if (MyMacroDataList.Items.Count <= Len)
                 {
-                    btnStop_PreviewMouseLeftButtonUp(null, null); // 停止录制(关闭宏键盘钩子); a running recording ends as Stop ends it
+                    MacroStop(); // 相当于关闭宏键盘钩子
                     MacroPointInsert pointInsert = new MacroPointInsert();
                     pointInsert.Owner = System.Windows.Application.Current.MainWindow.Owner;
                     if (pointInsert.ShowDialog() == true)
@@ -1970,8 +1970,7 @@ namespace G90EVO.MainTab
                         LayerItem item;
                         // The row is inserted after the current selection only in insert mode with
                         // a valid selection; otherwise it is appended. KeyValue and event type 10
-                        // are what the edit handler shows with coordinates. The row keeps the
-                        // dialog's delay, and the row before keeps its own.
+                        // are what the edit handler shows with coordinates.
                         if (Is_InsertMacro && MyMacroDataList.SelectedIndex >= 0 && MyMacroDataList.SelectedIndex < MyMacroDataList.Items.Count)//插入宏判断，确认下标大于0并且小于宏数量
                         {
 								InsertMacroIndex = MyMacroDataList.SelectedIndex;//不选择下标不能录制
@@ -1990,6 +1989,9 @@ namespace G90EVO.MainTab
 								Debug.WriteLine("插入:" + (InsertMacroIndex + 1));
 								MacroLength += 2;
 								CheckMacroFullAndStop();
+								// CompDelay may overwrite the Delay of the row before, measured
+								// since the last event.
+								CompDelay(item);
 								MyMacroDataList.SelectedIndex = InsertMacroIndex;
 								InsertMacroIndex++;
 								SortMacroLayers();
@@ -2011,6 +2013,7 @@ namespace G90EVO.MainTab
                             MacroLayers.Add(item);
                             MacroLength += 2;
                             CheckMacroFullAndStop();
+                            CompDelay(item);
                             MyMacroDataList.SelectedIndex = MacroLayers.Count - 1;
                         }
                         ItemBend();

@@ -33,7 +33,7 @@ namespace G90EVO.子界面
             label1_Copy.Content = MyXml.liCurrentLan[99];
             btnOK.Text = MyXml.liCurrentLan[134];
             btnCancel.Text = MyXml.liCurrentLan[49];
-            label2.Content = MyXml.liCurrentLan[91];
+            label2.Content = MyXml.liCurrentLan[81];
         }
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
