@@ -183,7 +183,7 @@ namespace G90EVO.MainTab
 
         private void BtnDPI_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            e.Handled = true;//此方法可以阻止click事件
+            e.Handled = true;//不让窗口的 DragMove 拿走按下, click 照常发出
         }
 
     }
