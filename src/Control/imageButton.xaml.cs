@@ -94,7 +94,11 @@ namespace BrivoLor
 
         private void Press(object sender, MouseButtonEventArgs e)
         {
-            this.CaptureMouse();
+            // 按下的处理若先弹出模态对话框, 到这里左键可能已松开, 此时不捕获
+            if (e.ButtonState == MouseButtonState.Pressed)
+            {
+                this.CaptureMouse();
+            }
         }
 
         private void Release(object sender, MouseButtonEventArgs e)

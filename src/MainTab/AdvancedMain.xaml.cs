@@ -183,7 +183,7 @@ namespace G90EVO.MainTab
 
         private void BtnDPI_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            e.Handled = true;//不让窗口的 DragMove 拿走按下, click 照常发出
+            e.Handled = true;//按下标为已处理, 不再向上冒泡; imageButton 以 handledEventsToo 仍收到, click 照常发出
         }
 
     }
