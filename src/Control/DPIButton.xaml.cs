@@ -99,11 +99,12 @@ namespace G90EVO.Control
         {
             // Snaps the typed value up to the first table entry that is at least as large, so
             // DPIArray must be ascending; with 400 and 800 in the table, 500 becomes 800. A value
-            // above every entry is kept as typed. Text that does not parse changes nothing and
+            // above every entry becomes the largest entry. Text that does not parse changes nothing and
             // raises no event. Tag must be set, since it is passed on as the level index.
             int tempI = 0;
             if (int.TryParse(txt.Text, out tempI))
             {
+                tempI = Math.Min(tempI, DPIArray[DPIArray.Length - 1]);
                 for (int i = 0; i < DPIArray.Length; i++)
                 {
                     if (DPIArray[i] >= tempI)
