@@ -29,6 +29,7 @@ namespace G90EVO.Cmd
         public int Number;
         public int MacroID;
         public string MacroName;
+        public int RepeateTime;
 
         private byte[] stepBytes = new byte[0];
 
@@ -51,11 +52,11 @@ namespace G90EVO.Cmd
         }
 
         /// <summary>
-        /// Writes the packed steps as macro MacroID, then raises MessageBox_event.
+        /// Writes the packed steps as macro MacroID, repeated RepeateTime times, then raises MessageBox_event.
         /// </summary>
         public void PackPower(HIDCommonClass hid)
         {
-            bool sent = SendingDataClass.WriteMacro(hid, MacroID, stepBytes);
+            bool sent = SendingDataClass.WriteMacro(hid, MacroID, RepeateTime, stepBytes);
             MessageBox_event?.Invoke(sent ? CurrentMsgType : MsgType.Error);
         }
     }

@@ -21,9 +21,11 @@ namespace G90EVO.Cmd
     ///   0x07 CmdLight      [2..33] LightByte[1..32] (LightByte[i] at [i + 1]: [2] mode, [3] speed,
     ///                      [4] brightness, [5] 90 for the fifth mode, [6..26] seven colours 0-63, [27] LED set).
     ///   0x08 CmdMacro      one macro in parts: [2] macro id, [3] part (from 0), [4] part count,
-    ///                      [5] step bytes in this part, [6..63] step bytes (MacroPartSize a part).
+    ///                      [5] step bytes in this part, [6..7] the repeat count (Macro.RepeateTime; MacroMain's
+    ///                      box takes at most 4 digits, so it fits),
+    ///                      [8..63] step bytes (MacroPartSize a part).
     ///                      Each step: [EventType][KeyValue][Delay, 4 bytes ms], and for a position
-    ///                      (EventType 0x0A) then [PointX, 2 bytes][PointY, 2 bytes].
+    ///                      (EventType 6 or 0x0A) then [PointX, 2 bytes][PointY, 2 bytes].
     /// </summary>
     public static class SendingDataClass
     {
@@ -37,7 +39,7 @@ namespace G90EVO.Cmd
         public const byte CmdHeight = 0x06;
         public const byte CmdLight = 0x07;
         public const byte CmdMacro = 0x08;
-        public const int MacroPartSize = ReportLength - 6;
+        public const int MacroPartSize = ReportLength - 8;
 
         /// <summary>
         /// The seven buttons and the macros bound to them: the key report, then each bound macro's
@@ -65,7 +67,7 @@ namespace G90EVO.Cmd
                     // FindMacro leaves MacroItemData null for a macro with no steps: it is sent empty.
                     Macro macro = KBSQLManage.FindMacro(MainWindow.IsUsingProfileID, id.ToString());
                     IEnumerable<LayerItem> steps = macro.MacroItemData != null ? macro.MacroItemData.MacroLayers : new List<LayerItem>();
-                    WriteMacro(MainWindow.MyHID, id, PackMacroSteps(steps));
+                    WriteMacro(MainWindow.MyHID, id, macro.RepeateTime, PackMacroSteps(steps));
                 }
             }
         }
@@ -135,7 +137,7 @@ namespace G90EVO.Cmd
                 bytes.Add((byte)item.EventType);
                 bytes.Add((byte)item.KeyValue);
                 bytes.AddRange(BitConverter.GetBytes(item.Delay));
-                if (item.EventType == 0x0A)
+                if (item.EventType == 6 || item.EventType == 0x0A)
                 {
                     bytes.AddRange(BitConverter.GetBytes((short)item.PointX));
                     bytes.AddRange(BitConverter.GetBytes((short)item.PointY));
@@ -148,7 +150,7 @@ namespace G90EVO.Cmd
         /// Writes packed steps as CmdMacro reports; an empty macro is one part with no bytes.
         /// False as soon as one report does not reach the mouse.
         /// </summary>
-        internal static bool WriteMacro(HIDCommonClass hid, int macroId, byte[] steps)
+        internal static bool WriteMacro(HIDCommonClass hid, int macroId, int repeat, byte[] steps)
         {
             int parts = Math.Max(1, (steps.Length + MacroPartSize - 1) / MacroPartSize);
             for (int part = 0; part < parts; part++)
@@ -159,7 +161,9 @@ namespace G90EVO.Cmd
                 report[3] = (byte)part;
                 report[4] = (byte)parts;
                 report[5] = (byte)count;
-                Array.Copy(steps, part * MacroPartSize, report, 6, count);
+                report[6] = (byte)repeat;
+                report[7] = (byte)(repeat >> 8);
+                Array.Copy(steps, part * MacroPartSize, report, 8, count);
                 if (!hid.Write(report))
                 {
                     return false;

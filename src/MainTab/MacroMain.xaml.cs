@@ -1123,6 +1123,7 @@ namespace G90EVO.MainTab
             myOutBuff.Number = m.Number;
             myOutBuff.MacroID = m.MacroID;
             myOutBuff.MacroName = m.MacroName;
+            myOutBuff.RepeateTime = m.RepeateTime;
             myOutBuff.MacroItemToBuff(MyMacroDataList);
             myOutBuff.PackPower(MainWindow.MyHID);
 
