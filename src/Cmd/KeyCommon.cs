@@ -14,7 +14,7 @@ namespace G90EVO.Cmd
 
         /// <summary>The button number, 1 to 7.</summary>
         public int KeyID { get; set; }
-        /// <summary>Index into FunctionClass.FunctionNameListMouse.</summary>
+        /// <summary>Index into FunctionClass.FunctionNameListMouse; -1 while the button carries a macro.</summary>
         public int FunctionID { get; set; }
         public string KeyText { get; set; }
         /// <summary>KeyMain binds the label under this name.</summary>

@@ -57,6 +57,10 @@ namespace G90EVO.子界面
             this.mediaSetting.SetLanAndTmage();
             this.hotSetting.SetLanAndTmage();
             this.computerSetting.SetLanAndTmage();
+            this.tabMouse.Header = MyXml.liCurrentLan[203];
+            this.tabMedia.Header = MyXml.liCurrentLan[204];
+            this.tabHot.Header = MyXml.liCurrentLan[205];
+            this.tabComputer.Header = MyXml.liCurrentLan[206];
             this.tabMacro.Header = MyXml.liCurrentLan[2];
             this.btnOK.Text = MyXml.liCurrentLan[134];
             this.btnCancel.Text = MyXml.liCurrentLan[49];
@@ -145,6 +149,8 @@ namespace G90EVO.子界面
             }
             else
             {
+                // 宏按键没有功能号(-1), 所以 KeyMain 的检查不再把它算作左键
+                key.FunctionID = -1;
                 key.KeyText = macro.MacroName;
                 key._commonType = KeyCommon.CommonType.宏功能;
                 MainWindow.MainProfileEntity.MacroRelationByte[this.keyNumber - 1] = (byte)macro.MacroID;

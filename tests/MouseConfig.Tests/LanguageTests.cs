@@ -12,7 +12,7 @@ namespace MouseConfig.Tests
         {
             MyXml.LoadLanguage();
             Assert.Equal("English", MyXml.CurrentLan);
-            Assert.True(MyXml.liCurrentLan.Count > 202);
+            Assert.True(MyXml.liCurrentLan.Count > 206);
             Assert.Equal("Save", MyXml.liCurrentLan[109]);
 
             if (FunctionClass.FunctionNameListMouse.Count == 0)
