@@ -49,6 +49,8 @@ namespace G90EVO.子界面
             {
                 diyColorControl1.MyListBorder[i].Background = new SolidColorBrush(MainWindow.MainProfileEntity.Lightentity.CheckBokColorList[i]);
             }
+            // 滑条显示选中框的新颜色, 与点击颜色框时一样
+            diyColorControl1_ColorChanged(diyColorControl1.SelectedBorder, EventArgs.Empty);
         }
         #endregion
 
