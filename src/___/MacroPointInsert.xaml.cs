@@ -64,11 +64,23 @@ namespace G90EVO.子界面
             if (txtDelay.Text.Length > 0)
             {
                 // The delay is clamped to 1..65535 on each key release, and an empty box becomes
-                // "1".
-                if (Convert.ToInt32(txtDelay.Text) > 65535)
+                // "1". Digits too many for an int count as above 65535, and text that does not
+                // parse, such as a space between digits, becomes "1" too.
+                try
+                {
+                    if (Convert.ToInt32(txtDelay.Text) > 65535)
+                        txtDelay.Text = "65535";
+                    if (Convert.ToInt32(txtDelay.Text) < 1)
+                        txtDelay.Text = "1";
+                }
+                catch (OverflowException)
+                {
                     txtDelay.Text = "65535";
-                if (Convert.ToInt32(txtDelay.Text) < 1)
+                }
+                catch (FormatException)
+                {
                     txtDelay.Text = "1";
+                }
             }
             else
                 txtDelay.Text = "1";
@@ -128,7 +140,7 @@ namespace G90EVO.子界面
                 {
                     return;
                 }
-                // If any other text fails to parse, it throws and goes to the catch below.
+                // If any other text fails to parse, it throws and is refused in the catch below.
                 this.mPointX = Convert.ToInt32(PointX.Text);
                 this.mPointY = Convert.ToInt32(PointY.Text);
                 this.mDelay = Convert.ToInt32(txtDelay.Text);
@@ -139,13 +151,8 @@ namespace G90EVO.子界面
             }
             catch (Exception ex)
             {
-                // When parsing fails, the step is still accepted, with X, Y and delay all set to
-                // 10.
-                this.mPointX =10;
-                this.mPointY = 10;
-                this.mDelay = 10;
-                this.PointText = MyXml.liCurrentLan[193] + " , X:" + this.mPointX + " , Y:" + this.mPointY;
-                this.DialogResult = true;
+                // Text that does not parse, such as "1-2", is refused like the empty boxes above.
+                return;
             }
             // The early returns above skip this, so a refused entry leaves the window open.
             this.Close();
