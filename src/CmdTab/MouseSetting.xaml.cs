@@ -17,8 +17,7 @@ namespace G90EVO.CmdTab
         /// </summary>
         public List<SYRONOR.IconButton> ListIcon = new List<SYRONOR.IconButton>();
         /// <summary>
-        /// This holds the button last clicked. Inside the click handler a local named icon shadows
-        /// it.
+        /// This holds the button last clicked.
         /// </summary>
         public SYRONOR.IconButton icon;
 
@@ -67,15 +66,9 @@ namespace G90EVO.CmdTab
         {
             ShowCmd.IsSelectFunction = true;
             this.icon = sender as SYRONOR.IconButton;
-            // The previous FunactionID is read here before it is overwritten below. Only that one
-            // button is reset, so this relies on the selected button always being the one whose
-            // Tag equals FunactionID.
-            SYRONOR.IconButton icon = ListIcon.Find(var => Convert.ToInt32(var.Tag) == ShowCmd.FunactionID);
-
-            if (icon != null)
-            {
-                icon.IsEnable = true;
-            }
+            // Every button is reset, as on the other tabs: FunactionID may hold an id from another
+            // tab, which no button here has.
+            ClearIsEnable();
 
             if (this.icon != null)
             {

@@ -87,6 +87,8 @@ namespace G90EVO.MainTab
         }
         public void sliderInitValue()
         {
+            // The raw value goes first, so the clamps below have the last word.
+            this.slider1.Value = WheelSpeed;
             if (WheelSpeed > 100)
             {
                 this.slider1.Value = 100;
@@ -96,7 +98,6 @@ namespace G90EVO.MainTab
                 this.slider1.Value = 3;
             }
             this.chePage.IsChecked = this.WheelPage==0?false:true;
-            this.slider1.Value = WheelSpeed;
         }
         public void ApplyWheel()
         {

@@ -31,7 +31,13 @@ namespace G90EVO.子界面
             Map = new System.Drawing.Bitmap(
             bitmapSource.PixelWidth, bitmapSource.PixelHeight,
             System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
-            Map = new System.Drawing.Bitmap(path);
+            // The file is drawn into Map and released at once, so no second bitmap is left behind
+            // and Canvas.png is not held open.
+            using (System.Drawing.Bitmap file = new System.Drawing.Bitmap(path))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(Map))
+            {
+                g.DrawImage(file, 0, 0, Map.Width, Map.Height);
+            }
 
             RGBValue.TrR.MyColor_Event += new Control.TrColorBar.ColorEvent(TrR_MyColor_Event);
             RGBValue.TrG.MyColor_Event += new Control.TrColorBar.ColorEvent(TrR_MyColor_Event);

@@ -27,12 +27,9 @@ namespace G90EVO.子界面
         {
             SetLanAndTmage();
             GetPoint();
-            // This only ever ticks the box. A live value of zero leaves the stored choice from
-            // GetPoint.
-            if(this.MousePointaccuracy >0)
-            {
-                this.cheDaccuracy.IsChecked = true;
-            }
+            // The box shows the live precision state that GetPoint read last, as the slider shows
+            // the live speed.
+            this.cheDaccuracy.IsChecked = this.MousePointaccuracy > 0;
         }
         /// <summary>
         /// 加载控件
