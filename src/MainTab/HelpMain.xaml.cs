@@ -19,7 +19,7 @@ namespace G90EVO.MainTab
             this.InitializeComponent();
 
         }
-        private void imageButton1_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void btnDownDir_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             Process.Start(new ProcessStartInfo("http://www.vendor.example/view/software.html") { UseShellExecute = true });
         }
@@ -48,7 +48,7 @@ namespace G90EVO.MainTab
             }));
         }
 
-        private void imageButton2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void btnHelp_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             string srcFile = GetHelpFile(HelpPdf);
             // An empty path means neither copy exists, and the click does nothing. Otherwise the
@@ -102,7 +102,6 @@ namespace G90EVO.MainTab
             this.labCurrentVer.FontFamily = new FontFamily(MyXml.FontFamily);
             this.labShowHelp.FontFamily = new FontFamily(MyXml.FontFamily);
             this.btnHelp.FontFamily = new FontFamily(MyXml.FontFamily);
-            this.btnHelp.FontFamily = new FontFamily(MyXml.FontFamily);
             this.FwVer.FontFamily = new FontFamily(MyXml.FontFamily);
             this.lab3.FontFamily = new FontFamily(MyXml.FontFamily);
             this.labDriverUpdate.FontSize = MyXml.HelpPageTitleSize;
@@ -115,7 +114,6 @@ namespace G90EVO.MainTab
             this.btnHelp.FontSize = MyXml.HelpPageSize;
             this.FwVer.FontSize = MyXml.HelpPageSize;
             this.lab3.FontSize = MyXml.HelpPageSize;
-            this.btnHelp.FontSize = MyXml.HelpPageSize;
             this.labHelp.FontFamily = new FontFamily(MyXml.FontFamily);
             this.labHelp.FontSize = MyXml.HelpPageSize;
         }
