@@ -1657,7 +1657,7 @@ namespace G90EVO.MainTab
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void imageButton_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void btnItemUp_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (MyMacroDataList.SelectedItem != null)
             {
@@ -1717,7 +1717,7 @@ namespace G90EVO.MainTab
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void imageButton_PreviewMouseLeftButtonUp_1(object sender, MouseButtonEventArgs e)
+        private void btnInsert_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (MyMacroDataList.SelectedItems != null && MyMacroDataList.Items.Count > 0)
             {
@@ -1958,7 +1958,7 @@ namespace G90EVO.MainTab
         /// </summary>
         /// <param name="sender">EventHandler</param>
         /// <param name="e">RoutedEventArgs</param>
-        private void btnitemDown_Copy_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void btnitemPoint_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (MyMacroNameList.Items.Count > 0)
                 if (MyMacroDataList.Items.Count <= Len)
