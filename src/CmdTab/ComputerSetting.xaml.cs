@@ -65,7 +65,7 @@ namespace G90EVO.CmdTab
             }
         }
 
-        private void bt_Left_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void IconButton_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             ShowCmd.IsSelectFunction = true;
             ClearIsEnable();
@@ -77,7 +77,7 @@ namespace G90EVO.CmdTab
             }
         }
 
-        private void bt_Left_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void IconButton_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Marking the press handled stops it bubbling to parent elements. The choice is made
             // on release.

@@ -59,7 +59,7 @@ namespace G90EVO.CmdTab
             }
         }
 
-        private void bt_Left_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void IconButton_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             // This flags the id as chosen by the user. Bind leaves the flag untouched.
             ShowCmd.IsSelectFunction = true;
@@ -73,7 +73,7 @@ namespace G90EVO.CmdTab
             }
         }
 
-        private void bt_Left_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void IconButton_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Handled so parent elements never see the press. Selection happens on button up.
             e.Handled = true;

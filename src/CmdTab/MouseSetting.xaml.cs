@@ -62,7 +62,7 @@ namespace G90EVO.CmdTab
             }
         }
 
-        private void bt_Left_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void IconButton_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             ShowCmd.IsSelectFunction = true;
             this.icon = sender as SYRONOR.IconButton;
@@ -78,7 +78,7 @@ namespace G90EVO.CmdTab
             }
         }
 
-        private void bt_Left_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void IconButton_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Handled so the press does not bubble to parent elements.
             e.Handled = true;
