@@ -87,9 +87,9 @@ namespace G90EVO.子界面
             txtDelay.SelectionStart = txtDelay.Text.Length;
 
         }
-        //过滤键码框输入内容,过滤只能输入数字和负号
+        //过滤坐标框输入内容,过滤只能输入数字和负号
 
-        private void txtKey_PreviewTextInput(object sender, TextCompositionEventArgs e)
+        private void Point_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             TextBox textBox = sender as TextBox;
             //限制用户只能输入数字和符号
@@ -157,7 +157,7 @@ namespace G90EVO.子界面
             // The early returns above skip this, so a refused entry leaves the window open.
             this.Close();
         }
-        private void btnCancel_PreviewMouseLeftButtonUp_1(object sender, MouseButtonEventArgs e)
+        private void btnCancel_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             Close();
         }
@@ -172,7 +172,7 @@ namespace G90EVO.子界面
         }
 
         //监控坐标值情况
-        private void PointY_PreviewKeyUp(object sender, KeyEventArgs e)
+        private void Point_PreviewKeyUp(object sender, KeyEventArgs e)
         {
             TextBox textBox = sender as TextBox;
             try

@@ -124,7 +124,7 @@ namespace G90EVO.子界面
         }
 
         //勾选精确模式
-        private void checkBox1_Checked(object sender, RoutedEventArgs e)
+        private void cheDaccuracy_Checked(object sender, RoutedEventArgs e)
         {
         }
         private void Grid_Loaded(object sender, RoutedEventArgs e)
@@ -132,7 +132,7 @@ namespace G90EVO.子界面
         }
 
         //取消勾选精确模式
-        private void checkBox1_Unchecked(object sender, RoutedEventArgs e)
+        private void cheDaccuracy_Unchecked(object sender, RoutedEventArgs e)
         {
         }
         //保存
