@@ -24,7 +24,7 @@ namespace G90EVO.Control
         {
             InitializeComponent();
             timer.Interval = TimeSpan.FromMilliseconds(1000);
-            timer.Tick += myEventHandler;
+            timer.Tick += timer_Tick;
         }
 
         public static DependencyProperty selectedProperty = DependencyProperty.Register(
@@ -118,7 +118,7 @@ namespace G90EVO.Control
             }
         }
 
-        public void myEventHandler(object sender, EventArgs e)
+        public void timer_Tick(object sender, EventArgs e)
         {
             // Stops after one conversion, so each timer start gives exactly one update.
             ConventNumber(); timer.Stop();

@@ -17,7 +17,7 @@ namespace G90EVO.Control
             InitializeComponent();
             // The timer first fires after 1500 ms. Its callback disposes the timer, so the 4000 ms
             // period is not reached in practice.
-            timer = new Timer(new TimerCallback(MyDelegate));
+            timer = new Timer(new TimerCallback(timer_Tick));
             timer.Change(1500, 4000);
             // Places the popup 150 to the left of and 40 above the given point.
             this.Top = y - 40;
@@ -25,16 +25,16 @@ namespace G90EVO.Control
         }
         private bool IsExit = false;
 
-        private void MyDelegate(object state)
+        private void timer_Tick(object state)
         {
             // Timer callbacks run on a thread-pool thread, so the state change is passed to the UI
             // thread.
-            this.Dispatcher.BeginInvoke(new UpdateTimer(MyEventFunc));
+            this.Dispatcher.BeginInvoke(new UpdateTimer(AllowExit));
 
         }
 
         delegate void UpdateTimer();
-        private void MyEventFunc()
+        private void AllowExit()
         {
             this.IsExit = true;
             this.timer.Dispose();

@@ -35,7 +35,7 @@ namespace G90EVO.MainTab
             this.SetLanAndTmage();
             this.ScrollLoad();  // 滚动条加载
             this.timer.Interval = TimeSpan.FromMilliseconds(1000);
-            this.timer.Tick += myEventHandler;
+            this.timer.Tick += timer_Tick;
         }
         public void SetLanAndTmage()
         {
@@ -146,7 +146,7 @@ namespace G90EVO.MainTab
                     return;
             }
 
-            // Any other key restarts the one-second timer. myEventHandler then commits the text
+            // Any other key restarts the one-second timer. timer_Tick then commits the text
             // once typing pauses and refills it from the slider if empty.
             this.timer.Stop();
             this.timer.Start();
@@ -157,7 +157,7 @@ namespace G90EVO.MainTab
             Regex _regex = new Regex("[^0-9]+");
             e.Handled = _regex.IsMatch(e.Text);
         }
-        public void myEventHandler(object sender, EventArgs e)
+        public void timer_Tick(object sender, EventArgs e)
         {
             slider1.Focus();
             txtWheel.Focus();

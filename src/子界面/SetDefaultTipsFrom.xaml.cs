@@ -28,14 +28,14 @@ namespace G90EVO.子界面
             this.txtTitle.Text = MyXml.liCurrentLan[99];
             this.txt.Text = MyXml.liCurrentLan[191];
             timer.Interval = TimeSpan.FromMilliseconds(4000);
-            timer.Tick += new EventHandler(myEventHandler);
+            timer.Tick += new EventHandler(timer_Tick);
             timer.Start();
             this.canvas1.Visibility = Visibility.Visible;
 
 
         }
 
-        public void myEventHandler(object sender, EventArgs e)
+        public void timer_Tick(object sender, EventArgs e)
         {
 
             // Stopped before closing so the four-second tick closes the window only once.
