@@ -33,7 +33,7 @@ namespace G90EVO.MainTab
 
         /// <summary>
         /// AllKeyList follows the same order as Key_List, from index 0 (btnLeft) to index 6
-        /// (btnDpiIncrease).
+        /// (btnDpiDecrease).
         /// </summary>
         public void btnIndex()
         {
@@ -43,7 +43,7 @@ namespace G90EVO.MainTab
             AllKeyList.Add(this.btnForward);
             AllKeyList.Add(this.btnBack);
             AllKeyList.Add(this.btnDpi);
-            AllKeyList.Add(this.btnDpiIncrease);
+            AllKeyList.Add(this.btnDpiDecrease);
 
             #region Mouse Key FunctionSelect
             // The indicator buttons are numbered 1 to 7 in the same order as the Tag values the
@@ -70,7 +70,7 @@ namespace G90EVO.MainTab
             BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[3], "KeyName", this.btnForward, imageButton.TextProperty);
             BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[4], "KeyName", this.btnBack, imageButton.TextProperty);
             BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[5], "KeyName", this.btnDpi, imageButton.TextProperty);
-            BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[6], "KeyName", this.btnDpiIncrease, imageButton.TextProperty);
+            BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[6], "KeyName", this.btnDpiDecrease, imageButton.TextProperty);
 
             BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[0], "KeyID", this.btnLeft, imageButton.KeyIDProperty);
             BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[1], "KeyID", this.btnRight, imageButton.KeyIDProperty);
@@ -78,7 +78,7 @@ namespace G90EVO.MainTab
             BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[3], "KeyID", this.btnForward, imageButton.KeyIDProperty);
             BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[4], "KeyID", this.btnBack, imageButton.KeyIDProperty);
             BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[5], "KeyID", this.btnDpi, imageButton.KeyIDProperty);
-            BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[6], "KeyID", this.btnDpiIncrease, imageButton.KeyIDProperty);
+            BindingDataManager.BindMouseLightData(MyDriverEntity.Key_List[6], "KeyID", this.btnDpiDecrease, imageButton.KeyIDProperty);
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace G90EVO.MainTab
                     this.btnDpi.Text = MainWindow.MainProfileEntity.Key_List[keyindex].KeyText;
                     break;
                 case 7:
-                    this.btnDpiIncrease.Text = MainWindow.MainProfileEntity.Key_List[keyindex].KeyText;
+                    this.btnDpiDecrease.Text = MainWindow.MainProfileEntity.Key_List[keyindex].KeyText;
                     break;
             }
         }
@@ -215,7 +215,7 @@ namespace G90EVO.MainTab
                 case 6:
                     if (MainWindow.MainProfileEntity.Key_List[keyindex]._commonType == KeyCommon.CommonType.默认功能)
                     {
-                        // Index 5 (btnDpi) gets "DPI+" and index 6 (btnDpiIncrease) gets "DPI-",
+                        // Index 5 (btnDpi) gets "DPI+" and index 6 (btnDpiDecrease) gets "DPI-",
                         // which matches the images the XAML gives them.
                         MainWindow.MainProfileEntity.Key_List[keyindex].KeyText = "DPI+";
                     }
@@ -226,7 +226,7 @@ namespace G90EVO.MainTab
                     {
                         MainWindow.MainProfileEntity.Key_List[keyindex].KeyText = "DPI-";
                     }
-                    this.btnDpiIncrease.Text = MainWindow.MainProfileEntity.Key_List[keyindex].KeyText;
+                    this.btnDpiDecrease.Text = MainWindow.MainProfileEntity.Key_List[keyindex].KeyText;
                     break;
             }
         }
@@ -234,38 +234,37 @@ namespace G90EVO.MainTab
         /// <summary>
         ///更改宏名称的时候会影响键位的显示,前提是正在使用该宏
         /// </summary>
-        /// <param name="macrnameList">每一个宏相应的显示Button</param>
+        /// <param name="keyNumberList">每一个宏相应的显示Button</param>
         /// <param name="MacroName">宏名称</param>
-        public void ChangUsingMacroName(ArrayList macrnameList, string MacroName)
+        public void ChangUsingMacroName(ArrayList keyNumberList, string MacroName)
         {
             // Entries are 1-based key numbers. Numbers outside 1 to 7 are skipped, and duplicates
             // just write the same name again. The profile text and the button text are set in one
             // chained assignment so they cannot drift apart.
-            for (int i = 0; i < macrnameList.Count; i++)
+            for (int i = 0; i < keyNumberList.Count; i++)
             {
-                string _str;
-                switch (Convert.ToInt32(macrnameList[i]))
+                switch (Convert.ToInt32(keyNumberList[i]))
                 {
                     case 1:
-                        this.btnLeft.Text = _str = MainWindow.MainProfileEntity.Key_List[0].KeyText = MacroName;
+                        this.btnLeft.Text = MainWindow.MainProfileEntity.Key_List[0].KeyText = MacroName;
                         break;
                     case 2:
-                        this.btnRight.Text = _str = MainWindow.MainProfileEntity.Key_List[1].KeyText = MacroName;
+                        this.btnRight.Text = MainWindow.MainProfileEntity.Key_List[1].KeyText = MacroName;
                         break;
                     case 3:
-                        this.btnMid.Text = _str = MainWindow.MainProfileEntity.Key_List[2].KeyText = MacroName;
+                        this.btnMid.Text = MainWindow.MainProfileEntity.Key_List[2].KeyText = MacroName;
                         break;
                     case 4:
-                        this.btnForward.Text = _str = MainWindow.MainProfileEntity.Key_List[3].KeyText = MacroName;
+                        this.btnForward.Text = MainWindow.MainProfileEntity.Key_List[3].KeyText = MacroName;
                         break;
                     case 5:
-                        this.btnBack.Text = _str = MainWindow.MainProfileEntity.Key_List[4].KeyText = MacroName;
+                        this.btnBack.Text = MainWindow.MainProfileEntity.Key_List[4].KeyText = MacroName;
                         break;
                     case 6:
-                        this.btnDpi.Text = _str = MainWindow.MainProfileEntity.Key_List[5].KeyText = MacroName;
+                        this.btnDpi.Text = MainWindow.MainProfileEntity.Key_List[5].KeyText = MacroName;
                         break;
                     case 7:
-                        this.btnDpiIncrease.Text = _str = MainWindow.MainProfileEntity.Key_List[6].KeyText = MacroName;
+                        this.btnDpiDecrease.Text = MainWindow.MainProfileEntity.Key_List[6].KeyText = MacroName;
                         break;
                 }
             }
@@ -277,16 +276,16 @@ namespace G90EVO.MainTab
         /// <summary>
         /// 删除宏之后将受宏影响的键设置为鼠标功能,向鼠标的键发送为鼠标默认功能
         /// </summary>
-        /// <param name="_deleteKeyIndexList">未使用之前受影响的键位</param>
-        public void DeleteMacroSendDefultToMouse(ArrayList _deleteKeyIndexList)
+        /// <param name="_deletedMacroNames">被删除的宏名称</param>
+        public void DeleteMacroSendDefultToMouse(ArrayList _deletedMacroNames)
         {
             // Entries are compared as strings against each key's KeyText, not used as indices.
             // Every key whose label equals an entry is reset.
-            for (int i = 0; i < _deleteKeyIndexList.Count; i++)
+            for (int i = 0; i < _deletedMacroNames.Count; i++)
             {
                 for (int j = 0; j < MainWindow.MainProfileEntity.Key_List.Count; j++)
                 {
-                    if (MainWindow.MainProfileEntity.Key_List[j].KeyText == _deleteKeyIndexList[i].ToString())
+                    if (MainWindow.MainProfileEntity.Key_List[j].KeyText == _deletedMacroNames[i].ToString())
                     {
                         // Each position gets its own default function: positions 0 to 4 get IDs 0
                         // to 4, position 5 gets 8, and position 6 gets 9. Any position past 6
@@ -426,7 +425,7 @@ namespace G90EVO.MainTab
                     this.btnDpi.ImageUp = new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/Resources/6.png"));
                     break;
                 case "btn_no7":
-                    this.btnDpiIncrease.ImageUp = new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/Resources/7.png"));
+                    this.btnDpiDecrease.ImageUp = new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/Resources/7.png"));
                     break;
             }
         }
@@ -456,7 +455,7 @@ namespace G90EVO.MainTab
                     this.btnDpi.ImageUp = new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/Resources/DPI+1.png"));
                     break;
                 case "btn_no7":
-                    this.btnDpiIncrease.ImageUp = new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/Resources/DPI-1.png"));
+                    this.btnDpiDecrease.ImageUp = new System.Windows.Media.Imaging.BitmapImage(new Uri("pack://application:,,,/Resources/DPI-1.png"));
                     break;
             }
         }
