@@ -56,7 +56,7 @@ namespace G90EVO.MainTab
         /// </summary>
         public static ObservableCollection<LayerItem> MacroLayers = new ObservableCollection<LayerItem>(); // 记录宏集合的所有item值
         public LayerItem TempLayerItem; // 记录宏录制临时上个item
-        private DateTime CurrentDelay; // 记录宏录制时间戳
+        private DateTime LastEventTime; // 记录宏录制时间戳
         public int MacroLength = 0; // 宏录制的16进制长度
         public bool IsMacroStar = false;
         public Macro TempMacroName; // 记录修改宏名称的宏
@@ -69,12 +69,12 @@ namespace G90EVO.MainTab
         /// Row limit while recording. OnKeyPress stops at this count, and CheckMacroFullAndStop
         /// stops once it is exceeded.
         /// </summary>
-        private int Len = 100;
+        private int MaxRecordRows = 100;
         private KeyboardHookLib _keyboardHook = null;
 
-        public delegate void ChangeMacroName(ArrayList _MacroList, string MacroName);
+        public delegate void ChangeMacroName(ArrayList _keyNumberList, string MacroName);
 
-        public delegate void DeleteAndSendDefault(ArrayList _deleteLsit);
+        public delegate void DeleteAndSendDefault(ArrayList _deletedMacroNames);
 
         public event DeleteAndSendDefault DeleteAndSendDefault_Event;
 
@@ -90,9 +90,7 @@ namespace G90EVO.MainTab
             List<string> myList = new List<string>();
             for (int i = 1; i < 100; i++)
             {
-                int j = i * 10;
-                string s = j + "ms";
-                myList.Add(s);
+                myList.Add(i * 10 + "ms");
             }
             comDelay.ItemsSource = myList;
             comDelay.SelectedItem = "10ms";
@@ -112,8 +110,7 @@ namespace G90EVO.MainTab
             if (MarcoNamesList.Count > 0)
             {
                 MyMacroNameList.SelectedValuePath = "MacroID"; //宏ID
-                var newst = MarcoNamesList.OrderBy(p => p.Number); //调用排序
-                MyMacroNameList.ItemsSource = newst; //赋值
+                MyMacroNameList.ItemsSource = MarcoNamesList.OrderBy(p => p.Number); //调用排序
                 MyMacroNameList.SelectedIndex = 0;
             }
             else
@@ -245,34 +242,34 @@ namespace G90EVO.MainTab
         /// <returns></returns>
         public string CopyMacroName(string MacroName)
         {
-            bool IsEventID = false;
+            bool IsFree = false;
             string NewName = string.Empty;
-            string EventName = string.Empty;
+            string NamePrefix = string.Empty;
 
             if (!MacroName.Contains("_Copy"))
             {
-                EventName = MacroName + "_Copy_";
+                NamePrefix = MacroName + "_Copy_";
             }
             else
             {
                 int index = MacroName.IndexOf("_Copy");
-                EventName =  MacroName.Substring(0, index) + "_Copy_";
+                NamePrefix =  MacroName.Substring(0, index) + "_Copy_";
             }
       
             for (int i = 1; i <= 100; i++)
             {
-                IsEventID = true;
-                NewName = EventName + i;
+                IsFree = true;
+                NewName = NamePrefix + i;
 
                 foreach (Macro m in MarcoNamesList)
                 {
                     if (NewName == m.MacroName)
                     {
-                        IsEventID = false;
+                        IsFree = false;
                     }
                 }
 
-                if (IsEventID)
+                if (IsFree)
                 {
                     break;
                 }
@@ -287,28 +284,28 @@ namespace G90EVO.MainTab
         /// <returns></returns>
         public int CopyNumber(int Number)
         {
-            bool IsEventID = false;
-            int EventID = 0;
+            bool IsFree = false;
+            int FreeNumber = 0;
             for (int i = 1; i <= 100; i++)
             {
-                IsEventID = true;
+                IsFree = true;
 
-                EventID = i;
+                FreeNumber = i;
 
                 foreach (Macro m in MarcoNamesList)
                 {
-                    if (EventID == m.Number)
+                    if (FreeNumber == m.Number)
                     {
-                        IsEventID = false;
+                        IsFree = false;
                     }
                 }
 
-                if (IsEventID)
+                if (IsFree)
                 {
                     break;
                 }
             }
-            return EventID;
+            return FreeNumber;
         }
 
         /// <summary>
@@ -336,8 +333,7 @@ namespace G90EVO.MainTab
             // OrderBy yields a sequence without change notifications, so every change to
             // MarcoNamesList is followed by assigning ItemsSource again. Setting SelectedItem
             // afterwards raises SelectionChanged, which reloads the item list for this macro.
-            var newst = MarcoNamesList.OrderBy(p => p.Number);
-            MyMacroNameList.ItemsSource = newst;
+            MyMacroNameList.ItemsSource = MarcoNamesList.OrderBy(p => p.Number);
             MyMacroNameList.SelectedItem = m;
             if (MyMacroNameList.SelectedItem != null || MyMacroNameList.Items.Count >0)
             {
@@ -369,8 +365,7 @@ namespace G90EVO.MainTab
 			SaveMacroToSQL(m, KBSQLManage.MacroManageType.MacroItemData);
 			 
 			MyMacroNameList.SelectedValuePath = "MacroID";
-			var newst = MarcoNamesList.OrderBy(p => p.Number);
-			MyMacroNameList.ItemsSource = newst;
+			MyMacroNameList.ItemsSource = MarcoNamesList.OrderBy(p => p.Number);
 			MyMacroNameList.SelectedItem = m;
 			if (MyMacroNameList.SelectedItem != null || MyMacroNameList.Items.Count > 0)
 			{
@@ -390,8 +385,7 @@ namespace G90EVO.MainTab
             MarcoNamesList.Add(m); //存储创建宏值
             
             MyMacroNameList.SelectedValuePath = "MacroID";
-            var newst = MarcoNamesList.OrderBy(p => p.Number);
-            MyMacroNameList.ItemsSource = newst;
+            MyMacroNameList.ItemsSource = MarcoNamesList.OrderBy(p => p.Number);
             MyMacroNameList.SelectedItem = m;
             MyMacroNameList.ScrollIntoView(m);
 
@@ -403,29 +397,29 @@ namespace G90EVO.MainTab
         /// <returns></returns>
         public int AddMacroID()
         {
-            int EventID = 1;
-            bool IsEventID = true;
+            int FreeID = 1;
+            bool IsFree = true;
             for (int i = 1; i <= 100; i++)
             {
-                IsEventID = true;
+                IsFree = true;
 
                 foreach (Macro m in MarcoNamesList)
                 {
                     if (i == m.MacroID)
                     {
-                        IsEventID = false;
+                        IsFree = false;
                         break;
                     }
                 }
 
-                if (IsEventID)
+                if (IsFree)
                 {
-                    EventID = i;
+                    FreeID = i;
                     break;
                 }
 
             }
-            return EventID;
+            return FreeID;
         }
 
         /// <summary>
@@ -434,33 +428,33 @@ namespace G90EVO.MainTab
         /// <returns></returns>
         public int AddMacroName()
         {
-            int EventID = 0;
-            bool IsEventID = true;
+            int FreeIndex = 0;
+            bool IsFree = true;
             string malcroStr = MyXml.liCurrentLan[77] + "_";
             string NewName = string.Empty;
             for (int i = 1; i <= 100; i++)
             {
 
-                IsEventID = true;
+                IsFree = true;
 
                 NewName = malcroStr + i;
 
-                EventID = i;
+                FreeIndex = i;
                 foreach (Macro m in MarcoNamesList)
                 {
                     if (NewName == m.MacroName)
                     {
-                        IsEventID = false;
+                        IsFree = false;
                     }
                 }
 
-                if (IsEventID)
+                if (IsFree)
                 {
                     break;
                 }
 
             }
-            return EventID;
+            return FreeIndex;
         }
 
         /// <summary>
@@ -521,17 +515,17 @@ namespace G90EVO.MainTab
         /// </summary>
         /// <param name="hookStruct"></param>
         /// <param name="handle"></param>
-        /// <param name="MyKey"></param>
-        public void OnKeyPress(KeyboardHookLib.HookStruct hookStruct, out bool handle, KeyboardHookLib.KeyAction MyKey)
+        /// <param name="action"></param>
+        public void OnKeyPress(KeyboardHookLib.HookStruct hookStruct, out bool handle, KeyboardHookLib.KeyAction action)
         {
             handle = false;
-            Keys mykey = (Keys)hookStruct.vkCode;
+            Keys key = (Keys)hookStruct.vkCode;
 
-            if (MyMacroDataList.Items.Count < Len)
+            if (MyMacroDataList.Items.Count < MaxRecordRows)
             {
                 CheckMacroFullAndStop();
-                KeyBoradDown(mykey, MyKey);
-                KeyBoradUp(mykey, MyKey);
+                KeyBoradDown(key, action);
+                KeyBoradUp(key, action);
                 // Renumbering after every event replaces the provisional Num taken from the
                 // progress bar, which does not match position for inserted rows.
                 SortMacroLayers();
@@ -558,7 +552,7 @@ namespace G90EVO.MainTab
                     {
                         // DateTime ticks are 100 ns, so dividing by 10000 gives milliseconds; for
                         // example 3,500,000 ticks become 350 ms.
-                        double Ticks = DateTime.Now.Ticks - CurrentDelay.Ticks;
+                        double Ticks = DateTime.Now.Ticks - LastEventTime.Ticks;
                         TempLayerItem.Delay = (int)(Ticks / 10000); //取两个时间戳，延时。
                     }
                     else
@@ -573,14 +567,14 @@ namespace G90EVO.MainTab
             {
                 if (TempLayerItem == null)
                 {
-                    CurrentDelay = System.DateTime.Now;
+                    LastEventTime = System.DateTime.Now;
                     TempLayerItem = item;
                 }
                 else
                 {
                     if (MacroDelay.IsChecked == true)
                     {
-                        double Ticks = DateTime.Now.Ticks - CurrentDelay.Ticks;
+                        double Ticks = DateTime.Now.Ticks - LastEventTime.Ticks;
                         TempLayerItem.Delay = (int)(Ticks / 10000); //取两个时间戳，延时。
                         // A delay above 254 ms adds 4 to MacroLength on top of the 2 the item
                         // itself added. For example, a key press followed by a 300 ms gap accounts
@@ -606,7 +600,7 @@ namespace G90EVO.MainTab
                     CheckMacroFullAndStop();
                     // The clock restarts only after the gap has been stored, so each delay is
                     // measured from the previous event and not from the start of recording.
-                    CurrentDelay = DateTime.Now;
+                    LastEventTime = DateTime.Now;
                 }
             }
         }
@@ -618,8 +612,7 @@ namespace G90EVO.MainTab
         /// <returns></returns>
         public static string KeyConventKeyStr(Keys KeyValue)
         {
-            int a = (byte)KeyValue;
-            return MainWindow.MyKeyData.Rows[0]["CODE_" + a.ToString("X2")].ToString();
+            return MainWindow.MyKeyData.Rows[0]["CODE_" + ((byte)KeyValue).ToString("X2")].ToString();
         }
 
 
@@ -628,12 +621,12 @@ namespace G90EVO.MainTab
         /// 键盘按下
         /// </summary>
         /// <param name="DownKey"></param>
-        /// <param name="MyKey"></param>
-        public void KeyBoradDown(Keys DownKey, KeyboardHookLib.KeyAction MyKey)
+        /// <param name="action"></param>
+        public void KeyBoradDown(Keys DownKey, KeyboardHookLib.KeyAction action)
         {
             // Event type 2 is a key press and 3 a key release. The edit handler maps the same
             // numbers back to a key label.
-            if (MyKey == KeyboardHookLib.KeyAction.KeyDown)
+            if (action == KeyboardHookLib.KeyAction.KeyDown)
             {
                 if (Is_InsertMacro)//插入宏判断
                 {
@@ -688,12 +681,11 @@ namespace G90EVO.MainTab
         /// 键盘抬起
         /// </summary>
         /// <param name="UpKey"></param>
-        /// <param name="MyKey"></param>
-        public void KeyBoradUp(Keys UpKey, KeyboardHookLib.KeyAction MyKey)
+        /// <param name="action"></param>
+        public void KeyBoradUp(Keys UpKey, KeyboardHookLib.KeyAction action)
         {
-            if (MyKey == KeyboardHookLib.KeyAction.KeyUp)
+            if (action == KeyboardHookLib.KeyAction.KeyUp)
             {
-                int KeyValue = (byte)UpKey;
                 if (Is_InsertMacro)//插入宏判断
                 {
                     LayerItem item = new LayerItem
@@ -763,30 +755,30 @@ namespace G90EVO.MainTab
                     {
                         if (btnStart.StartButton || btnInsert.StartButton)
                         {
-                            int MouseDown = 0;
+                            int buttonCode = 0;
                             int EventType = 0;
                             string name = string.Empty;
                             switch (e.ChangedButton)
                             {
                                 case MouseButton.Left:
                                     name = MyXml.liCurrentLan[8];
-                                    MouseDown = 0xF0;
+                                    buttonCode = 0xF0;
                                     break;
                                 case MouseButton.Middle:
                                     name = MyXml.liCurrentLan[10];
-                                    MouseDown = 0xF2;
+                                    buttonCode = 0xF2;
                                     break;
                                 case MouseButton.Right:
                                     name = MyXml.liCurrentLan[9];
-                                    MouseDown = 0xF1;
+                                    buttonCode = 0xF1;
                                     break;
                                 case MouseButton.XButton2:
                                     name = MyXml.liCurrentLan[11];
-                                    MouseDown = 0xF4;
+                                    buttonCode = 0xF4;
                                     break;
                                 case MouseButton.XButton1:
                                     name = MyXml.liCurrentLan[12];
-                                    MouseDown = 0xF3;
+                                    buttonCode = 0xF3;
                                     break;
 
                             }
@@ -804,7 +796,7 @@ namespace G90EVO.MainTab
                             {
                                 LayerItem item = new LayerItem
                                 {
-                                    KeyValue = (byte)MouseDown,
+                                    KeyValue = buttonCode,
                                     Content = e.ChangedButton.ToString(),
                                     MyContent = name,
                                     EventType = EventType,
@@ -820,7 +812,7 @@ namespace G90EVO.MainTab
                             {
                                 LayerItem item = new LayerItem
                                 {
-                                    KeyValue = (byte)MouseDown,
+                                    KeyValue = buttonCode,
                                     Content = e.ChangedButton.ToString(),
                                     MyContent = name,
                                     EventType = EventType,
@@ -914,18 +906,12 @@ namespace G90EVO.MainTab
                 LayerItem EditLayerItem = MyMacroDataList.SelectedItem as LayerItem;
 
                 MacroEdit m = new MacroEdit(EditLayerItem);
-                m.Owner = System.Windows.Application.Current.MainWindow as MainWindow;
+                m.Owner = System.Windows.Application.Current.MainWindow;
                 if (m.ShowDialog() == true)
                 {
                     EditLayerItem.Delay = m.Delay;
                     EditLayerItem.EventType = m.EventType;
                     EditLayerItem.KeyValue = m.KeyValue;
-                    List<string> mouselist = new List<string>
-                    {
-                        MyXml.liCurrentLan[8],
-                        MyXml.liCurrentLan[10],
-                        MyXml.liCurrentLan[9]
-                    };
 
 
                     // The label is rebuilt from the event type because the dialog may change the
@@ -967,14 +953,14 @@ namespace G90EVO.MainTab
 
 
 
-                    Macro MacroName = MyMacroNameList.SelectedItem as Macro;
+                    Macro selectedMacro = MyMacroNameList.SelectedItem as Macro;
                     // The selected macro now holds the working list itself, not a copy. Only
                     // macros already in the database are saved and sent; a new macro keeps the
                     // change in memory until it is applied.
-                    MacroName.MacroItemData.MacroLayers = MacroLayers;
-                    if (!MacroName.IsNewMacro)
+                    selectedMacro.MacroItemData.MacroLayers = MacroLayers;
+                    if (!selectedMacro.IsNewMacro)
                     {
-                        SaveMacroToSQL(MacroName, KBSQLManage.MacroManageType.UpMacroItemData);
+                        SaveMacroToSQL(selectedMacro, KBSQLManage.MacroManageType.UpMacroItemData);
                         SendingDataClass.SendKeyData();
                     }
 
@@ -1171,16 +1157,16 @@ namespace G90EVO.MainTab
                 LayerItem item2 = null;
                 int KeyValue = 0;
                 string keyname = string.Empty;
-                int dwon = 0;
+                int eventType = 0;
                 if (e.Delta > 0)
                 {
-                    dwon = 8;
+                    eventType = 8;
                     KeyValue = 0;
                     keyname = MyXml.liCurrentLan[17];
                 }
                 else
                 {
-                    dwon = 9;
+                    eventType = 9;
                     KeyValue = 1;
                     keyname = MyXml.liCurrentLan[18];
                 }
@@ -1189,13 +1175,13 @@ namespace G90EVO.MainTab
                 // progress step here plus the one in ItemBend keep the bar equal to the row count.
                 if (Is_InsertMacro)//插入宏判断
                 {
-                    dwon = 9;
+                    eventType = 9;
                     item = new LayerItem
                     {
                         KeyValue = KeyValue,
                         Content = keyname,
                         MyContent = keyname,
-                        EventType = dwon,
+                        EventType = eventType,
                         Num = (int)progressBarCount.Value + 1,
                         Delay = 10
                     };
@@ -1206,13 +1192,13 @@ namespace G90EVO.MainTab
                     MacroLength += 2;
                     progressBarCount.Value += 1; //进度条+1
 
-                    dwon = 8;
+                    eventType = 8;
                     item2 = new LayerItem
                     {
                         KeyValue = KeyValue,
                         Content = keyname,
                         MyContent = keyname,
-                        EventType = dwon,
+                        EventType = eventType,
                         Num = (int)progressBarCount.Value + 1,
                         Delay = 10
                     };
@@ -1230,7 +1216,7 @@ namespace G90EVO.MainTab
                         KeyValue = KeyValue,
                         Content = keyname,
                         MyContent = keyname,
-                        EventType = dwon,
+                        EventType = eventType,
                         Num = (int)progressBarCount.Value + 1,
                         Delay = 10
                     };
@@ -1257,13 +1243,12 @@ namespace G90EVO.MainTab
             if (e.Device.Target is Grid && IsEditMacroName == false)
             {
                 TempMacroName = this.MyMacroNameList.SelectedItem as Macro;
-                imageButton btnMacroNameEdit = (e.Device.Target as Grid).FindName("btnMacroNameEdit") as imageButton;
                 //如果当前界面不处于启动状态，则启用修改名字窗口
                 if (TempMacroName != null)
                 {
                     btnStop_PreviewMouseLeftButtonUp(null, null);
                     MacroNameEdit mne = new MacroNameEdit(TempMacroName.MacroName, MyMacroNameList);
-                    mne.Owner = System.Windows.Application.Current.MainWindow as MainWindow;
+                    mne.Owner = System.Windows.Application.Current.MainWindow;
 
                     if (mne.ShowDialog() == true)
                     {
@@ -1496,7 +1481,7 @@ namespace G90EVO.MainTab
         /// <param name="e"></param>
         private void btnStart_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            Len = 100;
+            MaxRecordRows = 100;
             IsMacroStar = true;
             MacroLength = 0;
             txtime.Focus();//用于获取焦点，解决获取失效的BUG
@@ -1563,7 +1548,7 @@ namespace G90EVO.MainTab
         public void CheckMacroFullAndStop()
         {
             Debug.WriteLine(MacroLength);
-            if (MyMacroDataList.Items.Count > Len)
+            if (MyMacroDataList.Items.Count > MaxRecordRows)
             {
                 comDelay.IsEnabled = true;
                 btnStart.StartButton = false;
@@ -1700,9 +1685,9 @@ namespace G90EVO.MainTab
                     MacroLayers[index] = MacroLayers[index1];
                     MacroLayers[index1] = tempLayerItem;
 
-                    int num1 = MacroLayers[index].Num;
+                    int num = MacroLayers[index].Num;
                     MacroLayers[index].Num = MacroLayers[index1].Num;
-                    MacroLayers[index1].Num = num1;
+                    MacroLayers[index1].Num = num;
 
                     MyMacroDataList.ItemsSource = MacroLayers;
 
@@ -1723,7 +1708,7 @@ namespace G90EVO.MainTab
             {
 
                 InsertMacroIndex = MyMacroDataList.SelectedIndex;//获取下标
-                Len = 100;
+                MaxRecordRows = 100;
                 btnMacroAdd.IsEnable = false;
                 btnCopyMacro.IsEnable = false;
                 btnMacroDel.IsEnable = false;
@@ -1785,7 +1770,6 @@ namespace G90EVO.MainTab
                     Macro SelectMacro = null;
 
                     SelectMacro = KBSQLManage.FindMacro(MainWindow.IsUsingProfileID, m.MacroID.ToString()); //通过上下键切换的时候，可能会出现没有引用的情况
-                    ObservableCollection<LayerItem> ItemList = new ObservableCollection<LayerItem>();
 
                     // The thread does nothing but marshal back to the UI thread. The load
                     // therefore runs on the UI thread after this handler has returned and the new
@@ -1874,8 +1858,8 @@ namespace G90EVO.MainTab
         private void textBoxRP_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
 
-            bool IsKeyDown = ((Keyboard.Modifiers & ModifierKeys.Shift) != 0);
-            if (IsKeyDown)
+            bool shiftHeld = ((Keyboard.Modifiers & ModifierKeys.Shift) != 0);
+            if (shiftHeld)
             {
 
                 e.Handled = true;
@@ -1961,7 +1945,7 @@ namespace G90EVO.MainTab
         private void btnitemPoint_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (MyMacroNameList.Items.Count > 0)
-                if (MyMacroDataList.Items.Count <= Len)
+                if (MyMacroDataList.Items.Count <= MaxRecordRows)
                 {
                     MacroStop(); // 相当于关闭宏键盘钩子
                     MacroPointInsert pointInsert = new MacroPointInsert();
@@ -1978,7 +1962,7 @@ namespace G90EVO.MainTab
 								item = new LayerItem
 								{
 									KeyValue = 0x0A,
-									Content = pointInsert.PointText.ToString(),
+									Content = pointInsert.PointText,
 									MyContent = pointInsert.PointText,
 									EventType = 0x0A,
 									Num = (int)progressBarCount.Value + 1,
@@ -2003,7 +1987,7 @@ namespace G90EVO.MainTab
                             item = new LayerItem
                             {
                                 KeyValue = 0x0A,
-                                Content = pointInsert.PointText.ToString(),
+                                Content = pointInsert.PointText,
                                 MyContent = pointInsert.PointText,
                                 EventType = 0x0A,
                                 Num = (int)progressBarCount.Value + 1,
