@@ -133,9 +133,7 @@ namespace G90EVO.子界面
         /// </summary>
         public int DPIDataToBarValue(int data)
         {
-            int value = 0;
-            value = FunctionClass.MG635UADPIDictionary[data];
-            return value;
+            return FunctionClass.MG635UADPIDictionary[data];
         }
 
         /// <summary>

@@ -22,12 +22,9 @@ namespace G90EVO.子界面
             this.InitializeComponent();
 
             // The path is built from the executable's folder, not the working directory.
-            string startup = System.Windows.Forms.Application.StartupPath;
-            string path = startup + @"\Resources\Canvas.png";
+            string path = System.Windows.Forms.Application.StartupPath + @"\Resources\Canvas.png";
 
-            System.Windows.Controls.Image img = new System.Windows.Controls.Image();
-            img.Source = new BitmapImage(new Uri(path));
-            BitmapSource bitmapSource = (BitmapSource)img.Source;
+            BitmapSource bitmapSource = new BitmapImage(new Uri(path));
             Map = new System.Drawing.Bitmap(
             bitmapSource.PixelWidth, bitmapSource.PixelHeight,
             System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
@@ -197,7 +194,7 @@ namespace G90EVO.子界面
         {
             System.Drawing.Color fcolor = System.Drawing.Color.FromArgb(255, (byte)RGBValue.TrR.slider1.Value, (byte)RGBValue.TrG.slider1.Value, (byte)RGBValue.TrB.slider1.Value);
             diyColorControl1.SelectedBorder.Background = new SolidColorBrush(
-                    Color.FromArgb((byte)fcolor.A, (byte)fcolor.R, (byte)fcolor.G, (byte)fcolor.B));
+                    Color.FromArgb(fcolor.A, fcolor.R, fcolor.G, fcolor.B));
         }
         #endregion
 

@@ -74,10 +74,9 @@ namespace G90EVO.子界面
             // The profile entity takes the stored or slider speed, but the slider is then reset to
             // the live system speed. So the dialog shows what the system is using, not what was
             // stored.
-            var UD = MainWindow.MainProfileEntity.MouseParameterEntity;
-            UD.MouseMoveSpeed = this.MousePoint;
+            MainWindow.MainProfileEntity.MouseParameterEntity.MouseMoveSpeed = this.MousePoint;
             SystemParametersInfo(SPI_GETMOUSESPEED, 0, ref this.MousePoint, 0);
-            this.slider1.Value = (int)this.MousePoint;
+            this.slider1.Value = this.MousePoint;
 
             //获取精确模式值
             int[] MouseParams = new int[3];
@@ -97,11 +96,10 @@ namespace G90EVO.子界面
         }
 
         //设置精确模式
-        public void SetMousePrecision(bool IsPoint)
+        public void SetMousePrecision(bool enabled)
         {
-            int p = IsPoint ? 1 : 0;
             // The first two values are always written as zero; only the third carries the flag.
-            SystemParametersInfo(4, 0, new int[3] { 0, 0, p }, 0);
+            SystemParametersInfo(4, 0, new int[3] { 0, 0, enabled ? 1 : 0 }, 0);
 
         }
 
@@ -119,7 +117,7 @@ namespace G90EVO.子界面
         {
             //恢复默认值
             this.MousePoint = 10;
-            this.slider1.Value = (int)this.MousePoint;
+            this.slider1.Value = this.MousePoint;
             this.cheDaccuracy.IsChecked = false;
         }
 

@@ -113,8 +113,7 @@ namespace G90EVO.子界面
         /// </summary>
         public int DPIDataToBarValue(int data)
         {
-            int barValue = data;
-            return barValue;
+            return data;
         }
 
         /// <summary>
@@ -210,8 +209,7 @@ namespace G90EVO.子界面
         /// </summary>
         public int ChangeDpiData(int barValue)
         {
-            int data = barValue;
-            return data;
+            return barValue;
         }
 
      
