@@ -136,7 +136,7 @@ namespace G90EVO
             FunctionNameList.Add(36, "关闭虚拟桌面");//关闭虚拟桌面
             FunctionNameList.Add(37, "开启操作中心");//开启操作中心
             FunctionNameList.Add(38, "连接");//连接
-            FunctionNameList.Add(39, "Share Charm"); ;
+            FunctionNameList.Add(39, "Share Charm");
             FunctionNameList.Add(40, "网络浏览器");//网络浏览器
             FunctionNameList.Add(41, "用户文件夹");//用户文件夹
             FunctionNameList.Add(42, "新窗口");// 新窗口
@@ -152,8 +152,7 @@ namespace G90EVO
         {
             // A new 33-byte array is built on each call, so a caller may change it without
             // altering the default returned next time.
-            byte[] data = new byte[33] { 0x00, 0x3F, 0x3F, 0x3F, 0x00, 0x3F, 0x00, 0x00, 0x00, 0x00, 0x3F, 0x00, 0x00, 0x00, 0x00, 0x3F, 0x00, 0x3F, 0x00, 0x3F, 0x00, 0x3F, 0x3F, 0x00, 0x00, 0x00, 0x3F, 0x3F, 0x00, 0x00, 0x00, 0x00, 0x00 };
-            return data;
+            return new byte[33] { 0x00, 0x3F, 0x3F, 0x3F, 0x00, 0x3F, 0x00, 0x00, 0x00, 0x00, 0x3F, 0x00, 0x00, 0x00, 0x00, 0x3F, 0x00, 0x3F, 0x00, 0x3F, 0x00, 0x3F, 0x3F, 0x00, 0x00, 0x00, 0x3F, 0x3F, 0x00, 0x00, 0x00, 0x00, 0x00 };
         }
 
         /// <summary>
@@ -164,8 +163,7 @@ namespace G90EVO
         {
             // Seven colours, one per light effect; Purple appears twice, so the colour alone does
             // not identify a slot. A new collection is returned on each call.
-            ObservableCollection<Color> checkboxDefaultColor = new ObservableCollection<Color>() { Colors.Cyan, Colors.Purple, Colors.Blue, Colors.Green, Colors.Red, Colors.White, Colors.Purple };
-            return checkboxDefaultColor;
+            return new ObservableCollection<Color>() { Colors.Cyan, Colors.Purple, Colors.Blue, Colors.Green, Colors.Red, Colors.White, Colors.Purple };
         }
 
         /// <summary>
@@ -176,8 +174,7 @@ namespace G90EVO
         {
             // Same length as GetDefault7Color, and also rebuilt on each call so the defaults
             // cannot be changed through a returned array.
-            byte[] data = new byte[33] { 0x00, 0x01, 0x01, 0x01, 0x00, 0x00, 0x3f, 0x3f, 0x1f, 0x00, 0x3f, 0x00, 0x00, 0x3f, 0x00, 0x3f, 0x00, 0x3f, 0x00, 0x00, 0x3F, 0x3F, 0x3F, 0x1F, 0x00, 0x3F, 0x05, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-            return data;
+            return new byte[33] { 0x00, 0x01, 0x01, 0x01, 0x00, 0x00, 0x3f, 0x3f, 0x1f, 0x00, 0x3f, 0x00, 0x00, 0x3f, 0x00, 0x3f, 0x00, 0x3f, 0x00, 0x00, 0x3F, 0x3F, 0x3F, 0x1F, 0x00, 0x3F, 0x05, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
         }
 
         public static Dictionary<int, int> MG635UADPIDictionary = new Dictionary<int, int>();
@@ -255,7 +252,6 @@ namespace G90EVO
 
         public static int MG635UAChangeDpiData(int barValue)
         {
-            int dpiData = 0;
             // This array must stay in step with MG635UADPIDictionary: element n is the key that
             // maps back to n there. Editing one table without the other breaks the round trip
             // between slider and device value.
@@ -263,8 +259,7 @@ namespace G90EVO
             // barValue must be 0 to 61, since the array holds 62 entries; anything else throws
             // IndexOutOfRangeException. For example, bar position 10 gives 27 and position 61
             // gives 144.
-            dpiData = MG635UADpiData[barValue];
-            return dpiData;
+            return MG635UADpiData[barValue];
         }
 
 

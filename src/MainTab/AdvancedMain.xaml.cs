@@ -40,7 +40,7 @@ namespace G90EVO.MainTab
         private void BigIconButton_MouseEnter(object sender, MouseEventArgs e)
         {
             Control.BigIconButton theBtn = sender as Control.BigIconButton;
-            TxtTips.Text = MyXml.liCurrentLan[99] + ":"; ;
+            TxtTips.Text = MyXml.liCurrentLan[99] + ":";
             // Each TypeName index matches the label index for the same button in SetLanAndTmage,
             // so the hint title repeats the button text. Tag 1 sets neither run.
             switch (Convert.ToInt16(theBtn.Tag))

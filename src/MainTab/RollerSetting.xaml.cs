@@ -18,7 +18,7 @@ namespace G90EVO.MainTab
     {
         /// <summary>
         /// 3 is SPIF_UPDATEINIFILE | SPIF_SENDCHANGE: the setting is saved to the user profile and
-        /// top-level windows are notified. The calls below pass the literal 3.
+        /// top-level windows are notified.
         /// </summary>
         public const int SPIF_TELLALL =3;
         public const int SPI_GETWHEELSCROLLLINES = 104;
@@ -69,7 +69,7 @@ namespace G90EVO.MainTab
             // that and 0 land in the else branch, checking the page box with the slider at 3.
             if (this.WheelSpeed > 0)
             {
-                this.slider1.Value=(double)WheelSpeed;
+                this.slider1.Value=WheelSpeed;
                 this.txtWheel.Text = WheelSpeed.ToString();
                 this.chePage.IsChecked = false;
             }
@@ -82,7 +82,7 @@ namespace G90EVO.MainTab
         public void Send_SystemDate()
         {
             this.WheelSpeed = Convert.ToInt32(this.slider1.Value);
-            Common.FileIO.SystemParametersInfo(SPI_SETWHEELSCROLLLINES, this.WheelSpeed, 0, 3); //设置鼠标滚轮滚动行数
+            Common.FileIO.SystemParametersInfo(SPI_SETWHEELSCROLLLINES, this.WheelSpeed, 0, SPIF_TELLALL); //设置鼠标滚轮滚动行数
             
         }
         public void sliderInitValue()
@@ -120,8 +120,8 @@ namespace G90EVO.MainTab
                 this.myDriveren.WheelSpeed = this.WheelSpeed;
                 this.myDriveren.WheelPage = this.chePage.IsChecked == false ? 0 : 1;
 
-                Common.FileIO.SystemParametersInfo(SPI_SETWHEELSCROLLLINES, showPageLine, ref showPageLine, 3);//必须设置
-                Common.FileIO.SystemParametersInfo(SPI_SETWHEELSCROLLLINES, showPageLine, 0, 3); //设置鼠标滚轮滚动行数
+                Common.FileIO.SystemParametersInfo(SPI_SETWHEELSCROLLLINES, showPageLine, ref showPageLine, SPIF_TELLALL);//必须设置
+                Common.FileIO.SystemParametersInfo(SPI_SETWHEELSCROLLLINES, showPageLine, 0, SPIF_TELLALL); //设置鼠标滚轮滚动行数
                 // DialogResult can only be set on a window opened with ShowDialog, as AdvancedMain
                 // does.
                 this.DialogResult = true;
