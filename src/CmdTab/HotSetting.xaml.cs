@@ -68,7 +68,7 @@ namespace G90EVO.CmdTab
             SYRONOR.IconButton icon = sender as SYRONOR.IconButton;
             // Every button is reset unconditionally before the clicked one is marked, so exactly
             // one ends up with IsEnable false.
-            foreach (SYRONOR.IconButton ll in ListIcon) { ll.IsEnable = true; }
+            foreach (SYRONOR.IconButton b in ListIcon) { b.IsEnable = true; }
             if (icon != null)
             {
                 // This also sets IsSelectFunction, which Bind does not, so this records a user

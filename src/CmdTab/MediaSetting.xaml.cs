@@ -36,13 +36,13 @@ namespace G90EVO.CmdTab
         /// <summary>
         /// 绑定方法
         /// </summary>
-        public void Bind(int MyKey)
+        public void Bind(int functionid)
         {
             // This must come before Find, whose predicate compares against ShowCmd.FunactionID.
-            ShowCmd.FunactionID = MyKey;
+            ShowCmd.FunactionID = functionid;
             ClearIsEnable();
             SYRONOR.IconButton icon = ListIcon.Find(var => Convert.ToInt16(var.Tag.ToString()) == ShowCmd.FunactionID);
-            // No button is highlighted when MyKey belongs to a different panel.
+            // No button is highlighted when functionid belongs to a different panel.
             if (icon != null) icon.IsEnable = false;
         }
 

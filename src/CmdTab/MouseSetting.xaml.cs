@@ -41,9 +41,9 @@ namespace G90EVO.CmdTab
         /// <summary>
         /// 绑定方法
         /// </summary>
-        public void Bind(int MyKey)
+        public void Bind(int functionid)
         {
-            ShowCmd.FunactionID = MyKey;
+            ShowCmd.FunactionID = functionid;
             ClearIsEnable();
             // The lookup reads ShowCmd.FunactionID, so it must be assigned above first.
             SYRONOR.IconButton icon = ListIcon.Find(var => Convert.ToInt16(var.Tag.ToString()) == ShowCmd.FunactionID);

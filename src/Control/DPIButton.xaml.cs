@@ -101,20 +101,20 @@ namespace G90EVO.Control
             // DPIArray must be ascending; with 400 and 800 in the table, 500 becomes 800. A value
             // above every entry becomes the largest entry. Text that does not parse changes nothing and
             // raises no event. Tag must be set, since it is passed on as the level index.
-            int tempI = 0;
-            if (int.TryParse(txt.Text, out tempI))
+            int dpi = 0;
+            if (int.TryParse(txt.Text, out dpi))
             {
-                tempI = Math.Min(tempI, DPIArray[DPIArray.Length - 1]);
+                dpi = Math.Min(dpi, DPIArray[DPIArray.Length - 1]);
                 for (int i = 0; i < DPIArray.Length; i++)
                 {
-                    if (DPIArray[i] >= tempI)
+                    if (DPIArray[i] >= dpi)
                     {
-                        tempI = DPIArray[i];
+                        dpi = DPIArray[i];
                         break;
                     }
                 }
-                LvValue = tempI.ToString();
-                if (DPIValue_Event != null) DPIValue_Event(tempI.ToString(), this.Tag.ToString());
+                LvValue = dpi.ToString();
+                if (DPIValue_Event != null) DPIValue_Event(dpi.ToString(), this.Tag.ToString());
             }
         }
 
