@@ -149,7 +149,7 @@ namespace G90EVO.子界面
                 this.DialogResult = true;
                 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Text that does not parse, such as "1-2", is refused like the empty boxes above.
                 return;
@@ -189,7 +189,7 @@ namespace G90EVO.子界面
                 else
                     textBox.Text = "1";
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Text that does not parse, such as a lone "-", is left as typed.
                 if (textBox.Text.Length > 0)
